@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no state, and both lifecycle methods have empty bodies.
+/// </summary>
+public class Racing_Script : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+
+    }
+}
