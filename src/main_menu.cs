@@ -137,6 +137,7 @@ public class main_menu : MonoBehaviour
     {
         quitshow.SetActive(false);
         Main_menu.SetActive(true);
+        quitbool = false;
     }
 
 
