@@ -22,7 +22,7 @@ public class levelImagess : MonoBehaviour {
     /// </summary>
     void Unlock(int var)
     {
-        for (int i = 2; i <= var; i++)
+        for (int i = 2; i <= var && i <= LevelsPanel.transform.childCount; i++)
         {
             LevelsPanel.transform.GetChild(i - 1).GetComponent<Button>().interactable = true;
         }

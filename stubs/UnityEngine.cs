@@ -89,6 +89,7 @@ namespace UnityEngine
         }
 
         public Transform GetChild(int index) => children[index];
+        public int childCount => children.Count;
         public IEnumerator GetEnumerator() => children.GetEnumerator();
 
         public void Rotate(float xAngle, float yAngle, float zAngle)

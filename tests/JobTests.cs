@@ -184,6 +184,16 @@ public class JobTests
     }
 
     [Fact]
+    public void FinishingTheLastLevelLeavesEveryLevelOpenOnTheNextStart()
+    {
+        StartMenu(levels: 10);
+        Run("click Play", "click Level10", "finish");
+        Program.Start();
+        Run("click Play");
+        Assert.All(Unlocked(), Assert.True);
+    }
+
+    [Fact]
     public void FinishingNeverLowersTheStoredLevel()
     {
         StartMenu(levels: 8);
