@@ -20,9 +20,9 @@ public class level_image : MonoBehaviour {
     /// Child i-1 is level i's button, and level 1 is never touched. A missing "levels" key reads as
     /// 0 and unlocks nothing.
     /// </summary>
-    void Unlock(int var)
+    void Unlock(int unlocklevel)
     {
-        for (int i = 2; i <= var && i <= LevelsPanel.transform.childCount; i++)
+        for (int i = 2; i <= unlocklevel && i <= LevelsPanel.transform.childCount; i++)
         {
             LevelsPanel.transform.GetChild(i - 1).GetComponent<Button>().interactable = true;
         }
