@@ -12,7 +12,7 @@ using Xunit;
 /// Each test builds a scene with the example's own builders, drives the scripts with the example's
 /// typed actions and frames, and reads what a player would see and hear.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     static string Output(Action action)
     {
