@@ -52,6 +52,7 @@ public class GameTests
 
     static void StartRace(int level)
     {
+        Host.quit = false;
         main_menu.levelNo = level;
         Program.Load(Program.RaceLevel);
     }
